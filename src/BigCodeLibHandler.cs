@@ -33,10 +33,8 @@ public class CrashlyticsHandler : MonoBehaviour
                 break;
             case ReachedPage.InGame:
 
-                // For level 3 this logs "Level_3InGame", while the other cases log
-                // "Level_3_Complete" and "Level_3_Fail".
-                Analytics.CustomEvent("Level_" + levelNum + "InGame");
-                Fabric.Answers.Answers.LogCustom("Level_" + levelNum + "InGame");
+                Analytics.CustomEvent("Level_" + levelNum + "_InGame");
+                Fabric.Answers.Answers.LogCustom("Level_" + levelNum + "_InGame");
                 break;
             case ReachedPage.LevelComplete:
 

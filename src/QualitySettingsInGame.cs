@@ -4,7 +4,7 @@ public class QualitySettingsInGame : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		SetQualitySettings();
 	}
 	
 	/// <summary>

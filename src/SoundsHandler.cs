@@ -129,7 +129,7 @@ public class SoundsHandler : MonoBehaviour {
 			PlayLevelFail();
 			break;
 		case eEffectSoundSource.LevelFailResume:
-			PlayLevelFail();
+			PlayLevelFailResume();
 			break;
 		case eEffectSoundSource.LevelComplete:
 			PlayLevelComplete();

@@ -84,11 +84,9 @@ public class VehicleController : MonoBehaviour
             {
                 isSpeedChanged = false;
                 GetComponent<RCC_CarControllerV3>().maxspeed = 200;
-                // RPM is divided by 1.5 after being doubled, so it ends 4/3 of the value before
-                // the ramp exit, e.g. 3000 becomes 6000 then 4000. Torque is halved and returns to
-                // its earlier value.
-                GetComponent<RCC_CarControllerV3>().minEngineRPM = GetComponent<RCC_CarControllerV3>().minEngineRPM / 1.5f;
-                GetComponent<RCC_CarControllerV3>().maxEngineRPM = GetComponent<RCC_CarControllerV3>().maxEngineRPM / 1.5f;
+                // RPM and torque are halved, returning to their values before the ramp exit.
+                GetComponent<RCC_CarControllerV3>().minEngineRPM = GetComponent<RCC_CarControllerV3>().minEngineRPM / 2;
+                GetComponent<RCC_CarControllerV3>().maxEngineRPM = GetComponent<RCC_CarControllerV3>().maxEngineRPM / 2;
                 GetComponent<RCC_CarControllerV3>().engineTorque = GetComponent<RCC_CarControllerV3>().engineTorque / 2;
             }
             CheckForCollisionSounds = true;

@@ -74,7 +74,7 @@ namespace CoverShooter
             // Activate in case the Effect prefab is stored inactive.
             obj.SetActive(true);
 
-            Destroy(obj, 4);
+            Destroy(obj, DestroyAfter);
         }
 
         void OnValidate()
