@@ -87,7 +87,7 @@ public static class Scenes {
 		ui.btn_UnlockAll = Child(ui.obj_Store, "All");
 		ui.btn_NoAds = Child(ui.obj_Store, "NoAds");
 
-		ui.obj_Shop = ShopPage(canvas, press);
+		ui.obj_Shop = ShopPage(canvas, press, "Free500");
 
 		ui.obj_DailyBonus = Page("DailyBonusPage", canvas, null);
 		DailyBonusUIHandler bonus = ui.obj_DailyBonus.AddComponent<DailyBonusUIHandler>();
@@ -245,8 +245,9 @@ public static class Scenes {
 		return new CameraValues { _fDistance = distance, _fHeight = height };
 	}
 
-	static GameObject ShopPage(GameObject canvas, Action<string> press) {
-		GameObject page = Page("ShopPage", canvas, press, "Buy1", "Buy2", "Buy3", "Buy4", "Buy5", "FreeVideo", "MoreGames", "Back");
+	/// <summary>The coin shop; the menu's also holds the Free500 button that the game keeps on screen beside it.</summary>
+	static GameObject ShopPage(GameObject canvas, Action<string> press, params string[] more) {
+		GameObject page = Page("ShopPage", canvas, press, new[] { "Buy1", "Buy2", "Buy3", "Buy4", "Buy5", "FreeVideo", "MoreGames", "Back" }.Concat(more).ToArray());
 		ShopHandler shop = page.AddComponent<ShopHandler>();
 		shop.txt_CoinPack1_Coin = Child(page, "FreeVideo").AddComponent<Text>();
 		shop.txt_CoinPack2_Coin = Label("Pack1Coins", page);

@@ -34,9 +34,7 @@ public class AdsManager : MonoBehaviour {
 
 	public void SetStatus(ReachedPage page, int level) {
 		CrashlyticsHandler.TrackEvent(page, level);
-		if (!isPurchasedNoads()) {
-			Debug.Log("Interstitial ad: " + page + ", level " + level);
-		}
+		Debug.Log("Interstitial ad: " + page + ", level " + level);
 	}
 
 	public void SetStatusWithDelay(ReachedPage page, float delay, int level) {
