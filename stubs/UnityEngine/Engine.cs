@@ -14,7 +14,7 @@ namespace UnityEngine {
 	/// </summary>
 	public static class Engine {
 		/// <summary>Seconds of game time that one frame advances at a time scale of 1.</summary>
-		public static float Step = 0.02f;
+		public const float Step = 0.02f;
 		public static string SceneName { get; private set; }
 		internal static double clock;
 		internal static readonly List<GameObject> objects = new List<GameObject>();

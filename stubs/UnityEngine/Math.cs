@@ -47,10 +47,6 @@ namespace UnityEngine {
 		internal static Vector3 Cross(Vector3 a, Vector3 b) {
 			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
-
-		public override string ToString() {
-			return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")";
-		}
 	}
 
 	public struct Quaternion {
@@ -161,7 +157,6 @@ namespace UnityEngine {
 	public static class Mathf {
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static int Min(int a, int b) { return Math.Min(a, b); }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 
 		/// <summary>Eases an angle toward the target, the way round that is shorter, as a critically damped spring.</summary>
