@@ -109,7 +109,7 @@ namespace UnityEngine {
 				}
 			}
 			foreach (Routine r in routines.ToList()) {
-				if (!Running(r.owner)) {
+				if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) {
 					routines.Remove(r);
 				} else if (routines.Contains(r) && Ready(r)) {
 					Advance(r);
