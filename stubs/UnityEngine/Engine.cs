@@ -122,7 +122,7 @@ namespace UnityEngine {
 
 		/// <summary>Destroys every object, kept ones too, and clears time and pending work.</summary>
 		public static void Reset() {
-			foreach (GameObject go in objects.Where(o => o.transform.parent == null).ToList()) {
+			foreach (GameObject go in Roots()) {
 				DestroyNow(go);
 			}
 			objects.Clear();
@@ -160,7 +160,7 @@ namespace UnityEngine {
 		}
 
 		static void Load(string name) {
-			foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.keep).ToList()) {
+			foreach (GameObject go in Roots().Where(o => !o.keep)) {
 				DestroyNow(go);
 			}
 			SceneName = name;
