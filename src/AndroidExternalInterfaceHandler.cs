@@ -136,6 +136,8 @@ public class AndroidExternalInterfaceHandler : ExternalInterfaceHandler {
 			return PlayGameServicesHandler.Instance.IsSignedIn();
 		case eBUTTON_CALL_STATE.Rate:
 			return AdsManager.Instance.IsRated;
+		case eBUTTON_CALL_STATE.Discount:
+			return MyAdsManager.myScript.Check_DiscountPopUp();
 		}
 		return base.getSocialButtonStatus(mState);
 	}

@@ -512,6 +512,7 @@ public class UIHandler : MonoBehaviour {
 		if(DailyBonusScript.isDailyBonusAvaliable && DailyBonusScript.i_DailyBonusClaimedState==0) {
 			StartCoroutine(ShowDailyBonusPage());
 		} else if(ExternalInterfaceHandler.Instance.getSocialButtonStatus(eBUTTON_CALL_STATE.Discount)) {
+			StartCoroutine(ShowDiscountPage());
 		}
 	}
 

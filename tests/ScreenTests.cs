@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J18 to J28: the jobs a player does on screen, through the start's scenes and buttons.</summary>
+/// <summary>J11 and J18 to J28: the jobs a player does on screen, through the start's scenes and buttons.</summary>
 public class ScreenTests : Session {
 
 	[Fact]
@@ -68,6 +68,30 @@ public class ScreenTests : Session {
 		Do("wait 0.6");
 		Assert.Null(On("Rate2Page"));
 		Assert.Null(On("Rate"));
+	}
+
+	[Fact]
+	public void MenuDiscountPopUpShowsEveryOtherTimeUntilBoughtOrSwitchedOff() {
+		Menu();
+		Do("click Claim", "wait 2");
+		bool shownAfterModes() {
+			Do("click Play", "wait 3", "click Back", "wait 3");
+			return On("DiscountPage") != null;
+		}
+		Assert.False(shownAfterModes());
+		Assert.True(shownAfterModes());
+		Assert.Equal("Get Special Discount of 50% OFF!!", TextOf("DiscountText"));
+		Do("click Discount");
+		Assert.Contains("Purchase failed: the store is unavailable (unlock_all_discount)", Log);
+		Do("click DiscountCancel", "wait 1");
+		Assert.Null(On("DiscountPage"));
+		Assert.Equal(eGameState.Menu, StaticVariables.mGameState);
+
+		AdsManager.Instance.isneeddiscpopup = 0;
+		Assert.False(shownAfterModes() || shownAfterModes());
+		AdsManager.Instance.isneeddiscpopup = 1;
+		MyAdsManager.myScript.InAppSucces(7);
+		Assert.False(shownAfterModes() || shownAfterModes());
 	}
 
 	[Fact]

@@ -255,19 +255,6 @@ public class ServiceTests : Session {
 	}
 
 	[Fact]
-	public void DiscountPopUpCheckAlternatesUntilBoughtOrSwitchedOff() {
-		Scenes.Launch();
-		MyAdsManager ads = MyAdsManager.myScript;
-		Assert.Equal(new[] { false, true, false, true }, new[] { ads.Check_DiscountPopUp(), ads.Check_DiscountPopUp(), ads.Check_DiscountPopUp(), ads.Check_DiscountPopUp() });
-		AdsManager.Instance.isneeddiscpopup = 0;
-		Assert.False(ads.Check_DiscountPopUp());
-		AdsManager.Instance.isneeddiscpopup = 1;
-		Assert.False(ads.Check_DiscountPopUp());
-		PlayerPrefs.SetString(MyAdsManager.IsDiscPurhcased, "true");
-		Assert.False(ads.Check_DiscountPopUp());
-	}
-
-	[Fact]
 	public void AnalyticsNamesEachPageAndSkipsUnknownProducts() {
 		Scenes.Launch();
 		CrashlyticsHandler.TrackEvent(ReachedPage.Menu, 3);
