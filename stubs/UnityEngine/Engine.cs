@@ -102,14 +102,12 @@ namespace UnityEngine {
 				Call(b, "Update");
 			}
 			foreach (Timer t in timers.ToList()) {
-				if (t.owner != null && t.owner.destroyed) {
-					timers.Remove(t);
-				} else if (t.frame < frame && clock >= t.due - 1e-6 && timers.Remove(t)) {
+				if (t.frame < frame && clock >= t.due - 1e-6 && timers.Remove(t)) {
 					t.action();
 				}
 			}
 			foreach (Routine r in routines.ToList()) {
-				if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) {
+				if (!r.owner.gameObject.activeInHierarchy) {
 					routines.Remove(r);
 				} else if (routines.Contains(r) && Ready(r)) {
 					Advance(r);
