@@ -184,6 +184,7 @@ public static class Scenes {
 		ui._camScript = camera.AddComponent<CameraSmoothFollow>();
 
 		ui.obj_CC = Obj("CharacterControls", null, false);
+		ui.obj_CC.transform.position = new Vector3(0, 0, -10);
 		GameObject character = Obj("MyChar", ui.obj_CC);
 		character.AddComponent<Collider>();
 		ui._Player = Obj("Player", null, false);

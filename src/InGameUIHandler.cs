@@ -458,9 +458,9 @@ public class InGameUIHandler : MonoBehaviour
 		ExternalInterfaceHandler.Instance.OnAdsRelatedCalls (eADS_STATE.LevelComplete, StaticVariables.iTotalAttempt);
 	}
 
-	void ChangeRewards (int Val)
+	void ChangeRewards (float Val)
 	{
-		txt_Rewards.text = "" + Val;
+		txt_Rewards.text = "" + Mathf.CeilToInt (Val);
 	}
 	void on2XSuccess ()
 	{

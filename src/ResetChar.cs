@@ -20,7 +20,7 @@ public class ResetChar : MonoBehaviour {
     {
         if (other.transform.name == "MyChar" && Char)
         {
-            Char.transform.position = defualtPosition;
+            Char.transform.localPosition = defualtPosition;
         }
     }
 }

@@ -20,9 +20,13 @@ public class SoundsHandler : MonoBehaviour {
 	private eBGSoundSource mState  = eBGSoundSource.NOSound;
 
 	void Awake() {
+		// Kept across scene loads; a second copy in a later scene removes itself, so the first
+		// stays the only handler.
+		if(Instance != null){
+			Destroy(gameObject);
+			return;
+		}
 		Instance = this;
-		// Kept across scene loads; a second copy in a later scene replaces Instance and also stays
-		// alive.
 		DontDestroyOnLoad(this);
 		SetSoundOnAwake();
 	}

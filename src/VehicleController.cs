@@ -64,13 +64,16 @@ public class VehicleController : MonoBehaviour
         {
             _camScript.UpdateCameraDistanceVal(_cameraVal[1]._fDistance);
             _camScript.UpdateCameraHeightVal(_cameraVal[1]._fHeight);
-            isSpeedChanged = true;
             GetComponent<RCC_CarControllerV3>().maxspeed = 300;
-            // Scales the current RPM and torque values, so each pass through a ramp exit doubles
-            // them again; only the next jump entry scales them back.
-            GetComponent<RCC_CarControllerV3>().minEngineRPM = GetComponent<RCC_CarControllerV3>().minEngineRPM * 2;
-            GetComponent<RCC_CarControllerV3>().maxEngineRPM = GetComponent<RCC_CarControllerV3>().maxEngineRPM * 2;
-            GetComponent<RCC_CarControllerV3>().engineTorque = GetComponent<RCC_CarControllerV3>().engineTorque * 2;
+            // Doubles the RPM and torque values once until the next jump entry scales them back,
+            // however often the car passes a ramp exit before it.
+            if (!isSpeedChanged)
+            {
+                isSpeedChanged = true;
+                GetComponent<RCC_CarControllerV3>().minEngineRPM = GetComponent<RCC_CarControllerV3>().minEngineRPM * 2;
+                GetComponent<RCC_CarControllerV3>().maxEngineRPM = GetComponent<RCC_CarControllerV3>().maxEngineRPM * 2;
+                GetComponent<RCC_CarControllerV3>().engineTorque = GetComponent<RCC_CarControllerV3>().engineTorque * 2;
+            }
         }
         else if (_col.name.Contains("JumpEntryCamera"))
         {
@@ -141,8 +144,7 @@ public class VehicleController : MonoBehaviour
     private void OnCollisionEnter()
     {
         // Landing ends the airtime only after more than 0.1 seconds have accumulated, so contacts
-        // right after takeoff do not stop it. Val is never reset, so later jumps satisfy this at
-        // once.
+        // right after takeoff do not stop it. Each jump entry counts from 0 again.
         if (Val >0.1f && isStartAirtime)
         {
             isStartAirtime = false;
@@ -161,6 +163,7 @@ public class VehicleController : MonoBehaviour
     public void AirTimeStart()
     {
         InGameUIHandler.Instance.EnableAirTime();
+        Val = 0;
         isStartAirtime = true;
     }
 

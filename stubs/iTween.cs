@@ -1,7 +1,7 @@
 // Stand-in for the iTween animation plug-in (not its source; written from the game's calls): each
 // call adds an iTween component to its target that runs the tween over scaled time, sends
-// "onupdate" and "oncomplete" messages, and removes itself at the end unless it loops. Every ease
-// runs linear.
+// "onupdate" (a float for ValueTo) and "oncomplete" messages, and removes itself at the end unless
+// it loops. Every ease runs linear.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -16,7 +16,7 @@ public class iTween : MonoBehaviour {
 	string kind;
 	Hashtable args;
 	float time, delay, elapsed;
-	bool begun, reverse, local, intValue;
+	bool begun, reverse, local;
 	Vector3 from, to;
 	LoopType loop;
 
@@ -67,7 +67,6 @@ public class iTween : MonoBehaviour {
 		from = Current();
 		to = from;
 		if (kind == "value") {
-			intValue = args["from"] is int;
 			from.x = Number(args["from"]);
 			to.x = Number(args["to"]);
 		} else if (kind == "scale") {
@@ -85,7 +84,7 @@ public class iTween : MonoBehaviour {
 		case "value":
 			float v = from.x + (to.x - from.x) * t;
 			GameObject receiver = args["onupdatetarget"] as GameObject ?? gameObject;
-			receiver.SendMessage((string)args["onupdate"], intValue ? (object)(int)Math.Round(v) : v);
+			receiver.SendMessage((string)args["onupdate"], v);
 			return;
 		case "punch":
 			transform.localScale = from + amount * ((float)Math.Sin(t * Math.PI * 2) * (1 - t));

@@ -297,9 +297,10 @@ public class ScreenTests : Session {
 		Assert.Equal("1234", TextOf("Coins"));
 
 		Transform character = On("MyChar").transform;
+		Vector3 start = character.position;
 		character.position = new Vector3(5, 0, 5);
 		Do("enter ResetZone MyChar");
-		Assert.Equal(Vector3.zero.magnitude, character.position.magnitude);
+		Assert.Equal(0, (character.position - start).magnitude);
 
 		Do("click CoinShop", "wait 0.2");
 		Assert.NotEqual(1, On("CoinBar").transform.localScale.x);

@@ -84,6 +84,11 @@ public class ServiceTests : Session {
 		Assert.Equal(1, AudioListener.volume);
 		Assert.Equal(1, SoundsHandler.Instance.VehicleSoundSource.volume);
 		Assert.Equal("SoundOnIcon", On("Sounds").GetComponent<Image>().sprite.name);
+
+		SoundsHandler first = SoundsHandler.Instance;
+		UnityEngine.Object.Instantiate(first.gameObject);
+		Assert.Same(first, SoundsHandler.Instance);
+		Assert.Null(On("Audio(Clone)"));
 	}
 
 	[Fact]

@@ -329,7 +329,8 @@ namespace UnityEngine {
 
 		/// <summary>
 		/// Calls a message by name, public or private, as Unity does. A method with no parameter is
-		/// called without the value; an exception is logged and the frame goes on.
+		/// called without the value; one whose parameter does not take the value's type is not
+		/// called and the failure is logged; an exception is logged and the frame goes on.
 		/// </summary>
 		static void Send(MonoBehaviour b, string name, object[] args) {
 			if (!methods.TryGetValue((b.GetType(), name), out MethodInfo[] found)) {
@@ -342,12 +343,12 @@ namespace UnityEngine {
 			MethodInfo method = found.FirstOrDefault(m => m.GetParameters().Length == args.Length && (args.Length == 0 || Accepts(m.GetParameters()[0].ParameterType, args[0])))
 				?? found.FirstOrDefault(m => m.GetParameters().Length == 0);
 			if (method == null) {
+				if (found.Length > 0) {
+					Debug.Log("Failed to call function " + name + " of class " + b.GetType().Name + ": its parameter does not take the value");
+				}
 				return;
 			}
 			object[] values = method.GetParameters().Length == 0 ? new object[0] : args;
-			if (values.Length == 1 && values[0] is IConvertible && values[0].GetType() != method.GetParameters()[0].ParameterType) {
-				values = new[] { Convert.ChangeType(values[0], method.GetParameters()[0].ParameterType) };
-			}
 			try {
 				method.Invoke(b, values);
 			} catch (TargetInvocationException e) {
@@ -356,7 +357,7 @@ namespace UnityEngine {
 		}
 
 		static bool Accepts(Type type, object value) {
-			return value == null ? !type.IsValueType : type.IsInstanceOfType(value) || (type.IsPrimitive && value is IConvertible);
+			return value == null ? !type.IsValueType : type.IsInstanceOfType(value);
 		}
 	}
 }
