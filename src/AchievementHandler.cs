@@ -3,9 +3,6 @@ using UnityEngine;
 public class AchievementHandler : MonoBehaviour 
 {
 	public static AchievementHandler Instance;
-    public AchievementHandler()
-    {
-    }
     void Awake ()
 	{
 		Instance = this;

@@ -21,7 +21,7 @@ public class MyAdsManager : MonoBehaviour
 
 	void Awake ()
 	{
-		myScript = myScript = this;
+		myScript = this;
 		PlayGameServicesHandler.PlayGamesSignInEvent += AuthenticationResponse;
 	}
 
@@ -382,7 +382,7 @@ public class MyAdsManager : MonoBehaviour
 	{
 		if (AdsManager.Instance.IsTurnOffAdSetup)
 			return;
-		Application.OpenURL (("https://www.facebook.com/examplestudio/"));
+		Application.OpenURL ("https://www.facebook.com/examplestudio/");
 	}
 
 	public void Call_FbShare ()

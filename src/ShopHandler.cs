@@ -83,7 +83,7 @@ public class ShopHandler : MonoBehaviour {
 			txt_NoAds_Buy.text = ""+ ExternalInterfaceHandler.Instance.getStringForBuyButtons(5);
 		}
 		if(DiscountPrice){
-			DiscountPrice.text = ExternalInterfaceHandler.Instance.getStringForBuyButtons(7).ToString();
+			DiscountPrice.text = ExternalInterfaceHandler.Instance.getStringForBuyButtons(7);
 		}
 	}
 }

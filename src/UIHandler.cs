@@ -206,22 +206,22 @@ public class UIHandler : MonoBehaviour {
 			} else if(_btnName=="DiscountCancel") {
 				StartCoroutine(CloseDiscountPage(0.25f));
 			} else if(_btnName=="Discount") {
-				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.Discount,new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppReturn));
+				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.Discount,OnInAppReturn);
 			}
 			break;
 		case eGameState.Shop:
 			if(_btnName=="Buy1") {
-				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinPack1,new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppReturn));
+				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinPack1,OnInAppReturn);
 			} else if(_btnName=="Buy2") {
-				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinPack2,new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppReturn));
+				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinPack2,OnInAppReturn);
 			} else if(_btnName=="Buy3") {
-				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinPack3,new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppReturn));
+				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinPack3,OnInAppReturn);
 			} else if(_btnName=="Buy4") {
-				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinPack4,new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppReturn));
+				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinPack4,OnInAppReturn);
 			} else if(_btnName=="Buy5") {
-				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinPack5,new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppReturn));
+				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinPack5,OnInAppReturn);
 			} else if(_btnName=="FreeVideo") {
-				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.ShopVideoAds,new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppReturn));
+				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.ShopVideoAds,OnInAppReturn);
 			} else if(_btnName=="Free500") {
 				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinVideoAds, null);
 			} else if(_btnName=="MoreGames") {
@@ -244,13 +244,13 @@ public class UIHandler : MonoBehaviour {
 		case eGameState.Store:
 			if(_btnName=="Levels") { 
 				//Unlock all levels ::
-				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllLevels,new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppReturn));
+				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllLevels,OnInAppReturn);
 			} else if(_btnName=="Vehicles") { 
-				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllUpgrades,new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppReturn));
+				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllUpgrades,OnInAppReturn);
 			} else if(_btnName=="All") { 
-				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllLevelsAndUpgrades,new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppReturn));
+				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllLevelsAndUpgrades,OnInAppReturn);
 			} else if(_btnName=="NoAds") { 
-				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.NoAds,new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppReturn));
+				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.NoAds,OnInAppReturn);
 			} else if(_btnName=="Free500") {
 				ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinVideoAds, null);
 			} else if(_btnName=="MoreGames") {
