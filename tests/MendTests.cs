@@ -2,7 +2,7 @@ using CoverShooter;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J29 and J30: the mended faults, each failing on the old behaviour.</summary>
+/// <summary>The mended faults, each failing on the old behaviour.</summary>
 public class MendTests : Session {
 
 	[Fact]

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J11 and J18 to J28: the jobs a player does on screen, through the start's scenes and buttons.</summary>
+/// <summary>The jobs a player does on screen, through the start's scenes and buttons.</summary>
 public class ScreenTests : Session {
 
 	[Fact]

@@ -8,7 +8,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J1 to J17: the daily bonus, sound, loading, camera and the service joins.</summary>
+/// <summary>The daily bonus, sound, loading, camera and the service joins.</summary>
 public class ServiceTests : Session {
 
 	static int Days { get { return PlayerPrefs.GetInt(DailyBonusScript._dailyBonusDaysCount); } }
